@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class BackGround3 : MonoBehaviour
+{
+	public AudioSource backgroundMusic;
+	// Use this for initialization
+	void Start ()
+	{
+
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	public void SetDisplay()
+	{
+	}
+
+
+}
