@@ -33,8 +33,6 @@ namespace UnityEngine
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-
-		public override string ToString () { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -69,8 +67,6 @@ namespace UnityEngine
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-
-		public override string ToString () { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Quaternion
