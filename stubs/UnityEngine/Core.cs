@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			return Engine.objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
+			return Engine.ActiveComponents ().OfType<T> ().FirstOrDefault ();
 		}
 	}
 

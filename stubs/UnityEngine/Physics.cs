@@ -64,7 +64,7 @@ namespace UnityEngine
 		/// that begins to overlap, where at least one has a Rigidbody2D.</summary>
 		internal static void Tick (float dt)
 		{
-			List<Component> live = Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).ToList ();
+			List<Component> live = Engine.ActiveComponents ();
 			foreach (Rigidbody2D body in live.OfType<Rigidbody2D> ()) {
 				body.Move (dt);
 			}
