@@ -48,6 +48,7 @@ public class BackGround : MonoBehaviour
 			{
 				if (mTouchID == UICamera.currentTouchID)
 				{ 
+					mPressed = false;
 					SingletonMono<BulletController>.instance.HideDirection();
 
 					// Short drags under a tenth of the screen width cancel the shot. Nothing is

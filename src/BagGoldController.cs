@@ -35,8 +35,7 @@ public class BagGoldController : MonoBehaviour
 		{
 			if (anim != null)
 			{
-				// This assumes every collider entering has a Bullet component.
-				if (other.gameObject.GetComponent<Bullet>().isBump)
+				if (other.tag != "Bullet" || other.gameObject.GetComponent<Bullet>().isBump)
 				{
 					return;
 				}

@@ -16,8 +16,7 @@ public class ConfigManager : Singleton<ConfigManager>
     private void LoadDataConfig<TConfigTable>(ref TConfigTable configTable, params string[] dataPaths)
         where TConfigTable : IConfigDataTable, new()
     {
-        // Any load failure is swallowed. The table may then be left partly loaded, and later calls
-        // will not retry it.
+        // A load failure is logged and the table is dropped, so a later call loads it again.
         try
         {
             if (configTable == null)
@@ -33,8 +32,10 @@ public class ConfigManager : Singleton<ConfigManager>
                 configTable.EndLoadAppend();
             }
         }
-        catch
+        catch (System.Exception exception)
         {
+            Debug.LogException(exception);
+            configTable = default(TConfigTable);
         }
     }
 

@@ -17,8 +17,7 @@ public class HelmetController : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		// GetComponent runs before the tag check, so a non-bullet collider throws here.
-		if (other.gameObject.GetComponent<Bullet>().isBump)
+		if (other.tag != "Bullet" || other.gameObject.GetComponent<Bullet>().isBump)
 		{
 			return;
 		}

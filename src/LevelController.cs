@@ -92,10 +92,10 @@ public class LevelController : SingletonMono<LevelController>
 			currentIndexStage++;
 			if (currentIndexStage >= lsStage.Count) {
 				// Unlocks the next level only while the player is on the newest map and on the
-				// newest level; replaying an older level leaves progress alone. After level 11 the
-				// counter wraps to 0 and the map index goes up.
+				// newest level; replaying an older level leaves progress alone. Winning the newest level
+				// 11 wraps the counter to 0 and the map index goes up.
 				if (SingletonMono<GameManager>.instance.currentMapIndex >= SingletonMono<GameManager>.instance.MapIndex) {
-					if (SingletonMono<GameManager>.instance.LevelIndex >= 11) {
+					if (SingletonMono<GameManager>.instance.LevelIndex >= 11 && SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
 						SingletonMono<GameManager>.instance.LevelIndex = 0;
 						SingletonMono<GameManager>.instance.MapIndex++;
 					} else if (SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
@@ -121,7 +121,7 @@ public class LevelController : SingletonMono<LevelController>
 			currentIndexStage++;
 			if (currentIndexStage >= lsStage.Count) {
 				if (SingletonMono<GameManager>.instance.currentMapIndex >= SingletonMono<GameManager>.instance.MapIndex) {
-					if (SingletonMono<GameManager>.instance.LevelIndex >= 11) {
+					if (SingletonMono<GameManager>.instance.LevelIndex >= 11 && SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
 						SingletonMono<GameManager>.instance.LevelIndex = 0;
 						SingletonMono<GameManager>.instance.MapIndex++;
 					} else if (SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
@@ -156,7 +156,7 @@ public class LevelController : SingletonMono<LevelController>
 				ViewManager.SwitchView (ViewIndex.GameOverView);
 			} else {
 				if (SingletonMono<GameManager>.instance.currentMapIndex >= SingletonMono<GameManager>.instance.MapIndex) {
-					if (SingletonMono<GameManager>.instance.LevelIndex >= 11) {
+					if (SingletonMono<GameManager>.instance.LevelIndex >= 11 && SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
 						SingletonMono<GameManager>.instance.LevelIndex = 0;
 						SingletonMono<GameManager>.instance.MapIndex++;
 					} else if (SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
@@ -169,13 +169,13 @@ public class LevelController : SingletonMono<LevelController>
 	}
 
 	/// <summary>
-	/// A rock that hits its target costs 5 shots. The deduction happens even on unlimited levels,
-	/// but it is not shown and no result view is opened there.
+	/// A rock that hits its target costs 5 shots. The deduction happens even on unlimited and timed
+	/// levels, but it is not shown and no result view is opened there.
 	/// </summary>
 	public void SetNumberBoutWolf ()
 	{
 		numberBout -= 5;
-		if (Unlimit) {
+		if (Unlimit || numberBout <= -10) {
 			return;
 		}
 		if (numberBout <= 0) {
@@ -183,7 +183,7 @@ public class LevelController : SingletonMono<LevelController>
                 	ViewManager.SwitchView (ViewIndex.GameOverView);
 			} else {
 				if (SingletonMono<GameManager>.instance.currentMapIndex >= SingletonMono<GameManager>.instance.MapIndex) {
-					if (SingletonMono<GameManager>.instance.LevelIndex >= 11) {
+					if (SingletonMono<GameManager>.instance.LevelIndex >= 11 && SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
 						SingletonMono<GameManager>.instance.LevelIndex = 0;
 						SingletonMono<GameManager>.instance.MapIndex++;
 					} else if (SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {

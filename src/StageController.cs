@@ -39,7 +39,7 @@ public class StageController : MonoBehaviour
 	/// </summary>
 	public void SetPostion ()
 	{	
-		for (int i = 0; i < lsFruit.Count; i++) {
+		for (int i = lsFruit.Count - 1; i >= 0; i--) {
 			// Entries whose object was destroyed are removed here so the fruit above them drop
 			// down and close the gap.
 			if (lsFruit [i].trans == null) {

@@ -50,7 +50,7 @@ public class TomatoController : MonoBehaviour
 	{	
 
 		if (!isOnTrigger && anim != null) {
-			if (other.gameObject.GetComponent<Bullet> ().isBump) {
+			if (other.tag != "Bullet" || other.gameObject.GetComponent<Bullet> ().isBump) {
 				return;
 			}
 			if (stateIdle == 0) {

@@ -73,6 +73,11 @@ public class JobTests : GameTest
 		Assert.Equal (bow.x, Player.arrow.position.x, 3);
 		Assert.Equal (bow.y, Player.arrow.position.y, 3);
 		Assert.Equal (ViewIndex.EmptyView, ViewManager.currentView);
+		// The next shot may come from another finger.
+		UICamera.currentTouchID = 1;
+		Shoot (Miss);
+		UICamera.currentTouchID = 0;
+		Assert.Equal (8, Level.numberBout);
 	}
 
 	[Fact]
@@ -120,6 +125,13 @@ public class JobTests : GameTest
 		Assert.Equal ("4", UI.lableTime.text);
 		Assert.Equal (2, Level.totalFruit);
 		Tap (UI.btnHelmet);
+		Assert.True (Wolf.helmet.activeSelf);
+		// Only an arrow takes the helmet off; any other body just passes.
+		GameObject stone = new GameObject ("Stone");
+		stone.transform.position = Wolf.helmet.transform.position;
+		stone.AddComponent<Rigidbody2D> ().isKinematic = true;
+		stone.AddComponent<Collider2D> ();
+		Engine.Frame ();
 		Assert.True (Wolf.helmet.activeSelf);
 		Shoot (Helmet);
 		Assert.False (Wolf.helmet.activeSelf);
@@ -178,6 +190,16 @@ public class JobTests : GameTest
 		Assert.Equal (ViewIndex.GameOverView, ViewManager.currentView);
 		Assert.True (UI.boxcolliderBG.enabled);
 		Assert.False (Wolf.anim.GetBool ("isThrowing"));
+		// A rock still in flight when a timed level begins costs no time and ends nothing.
+		Level.RetryLevel ();
+		Game.Touch (-600, Miss);
+		Engine.Run (0.8f);
+		Tap (Game.pauseButton);
+		Level.OnNextLevel ();
+		ViewManager.SwitchView (ViewIndex.EmptyView);
+		Engine.Run (1);
+		Assert.Equal ("59", UI.lableTime.text);
+		Assert.Equal (ViewIndex.EmptyView, ViewManager.currentView);
 	}
 
 	[Fact]

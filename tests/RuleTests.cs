@@ -100,8 +100,13 @@ public class RuleTests : GameTest
 		Shoot (Low);
 		Shoot (Low);
 		Assert.Equal (2, Manager.LevelIndex);
-		Level.SetDisplay (1, 12);
 		Manager.LevelIndex = 11;
+		Level.RetryLevel ();
+		Shoot (Low);
+		Shoot (Low);
+		Assert.Equal (11, Manager.LevelIndex);
+		Assert.Equal (0, Manager.MapIndex);
+		Level.SetDisplay (1, 12);
 		Shoot (Low);
 		Shoot (Low);
 		Assert.Equal (0, Manager.LevelIndex);
