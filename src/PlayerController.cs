@@ -27,7 +27,7 @@ public class PlayerController : SingletonMono<PlayerController>
 
 	/// <summary>
 	/// Clamps the aim between -80 and 70 degrees and the draw between 0 and 0.4. The string halves
-	/// bend by twice atan(draw) in degrees; 57.29578 converts radians to degrees. For example, a
+	/// bend by twice atan(draw) in degrees, converted with Mathf.Rad2Deg. For example, a
 	/// draw of 0.4 gives about 21.8 degrees, so each half bends about 43.6 degrees.
 	/// </summary>
 	public void RotationBow (float alpha, float velocity)
@@ -47,8 +47,8 @@ public class PlayerController : SingletonMono<PlayerController>
 
 		float a = Mathf.Atan (velocity);
 
-		line1.transform.localEulerAngles = new Vector3 (0, 0, -57.29578f * a * 2);
-		line2.transform.localEulerAngles = new Vector3 (0, 0, 57.29578f * a * 2);
+		line1.transform.localEulerAngles = new Vector3 (0, 0, -Mathf.Rad2Deg * a * 2);
+		line2.transform.localEulerAngles = new Vector3 (0, 0, Mathf.Rad2Deg * a * 2);
 	}
 
 	/// <summary>
