@@ -22,9 +22,7 @@ public class ItemCon : MonoBehaviour
 	{
 		rigidbody2D.isKinematic = false;
 		rigidbody2D.velocity = Vector2.zero;
-		float alpha = 0;
-		alpha = transform.rotation.eulerAngles.z - 45;
-		Vector2 dir = new Vector2(transform.right.x, transform.right.y);;
+		Vector2 dir = new Vector2(transform.right.x, transform.right.y);
 		
 		dir.Normalize();
 		

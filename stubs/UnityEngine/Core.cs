@@ -240,11 +240,6 @@ namespace UnityEngine
 			set { localEulerAngles = value.eulerAngles; }
 		}
 
-		public Quaternion rotation {
-			get { return new Quaternion (new Vector3 (0, 0, angle)); }
-			set { angle = value.eulerAngles.z; }
-		}
-
 		public Vector3 right {
 			get { return Turn (Vector3.right, angle); }
 			set { angle = Mathf.Atan2 (value.y, value.x) * Mathf.Rad2Deg; }
