@@ -32,8 +32,6 @@ public class ConfigFruit : GConfigDataTable<ConfigFruitItem>
     
     public ConfigFruitItem GetFruitByID(Int32 fruitID)
     {
-        var data = FindRecordByIndex<Int32>("fruitID", fruitID);
-
-        return data;
+        return FindRecordByIndex<Int32>("fruitID", fruitID);
     }
 }

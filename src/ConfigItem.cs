@@ -28,8 +28,6 @@ public class ConfigItem : GConfigDataTable<ConfigItemItem>
     
     public ConfigItemItem GetItemtByID(Int32 itemID)
     {
-        var data = FindRecordByIndex<Int32>("itemID", itemID);
-
-        return data;
+        return FindRecordByIndex<Int32>("itemID", itemID);
     }
 }

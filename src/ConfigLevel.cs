@@ -52,8 +52,6 @@ public class ConfigLevel : GConfigDataTable<ConfigLevelItem>
     
     public ConfigLevelItem GetLevelByID(Int32 levelID)
     {
-		ConfigLevelItem data = FindRecordByIndex<Int32>("levelID", levelID);
-
-        return data;
+        return FindRecordByIndex<Int32>("levelID", levelID);
     }
 }

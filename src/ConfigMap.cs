@@ -51,8 +51,6 @@ public class ConfigMap : GConfigDataTable<ConfigMapItem>
     
     public ConfigMapItem GetMapByID(Int32 mapID)
     {
-        var data = FindRecordByIndex<Int32>("mapID", mapID);
-
-        return data;
+        return FindRecordByIndex<Int32>("mapID", mapID);
     }
 }

@@ -55,8 +55,6 @@ public class ConfigStage : GConfigDataTable<ConfigStageItem>
     
     public ConfigStageItem GetStageByID(Int32 stageID)
     {
-        var data = FindRecordByIndex<Int32>("stageID", stageID);
-
-        return data;
+        return FindRecordByIndex<Int32>("stageID", stageID);
     }
 }
