@@ -9,7 +9,7 @@ public class BackGround : MonoBehaviour
 
 	bool mStarted;
 	
-	Vector2 temp;
+	Vector2 totalDelta;
 	
 	Vector2 ogrin;
 	
@@ -81,18 +81,18 @@ public class BackGround : MonoBehaviour
 			{ 
 				if (enabled && NGUITools.GetActive(gameObject))
 				{
-					temp = UICamera.currentTouch.totalDelta;
+					totalDelta = UICamera.currentTouch.totalDelta;
 					// Only drags down and to the left aim. Any other direction leaves the previous
 					// aim unchanged.
-					if (temp.x > 0 || temp.y > 0)
+					if (totalDelta.x > 0 || totalDelta.y > 0)
 						return;
 
 					// A vertical drag of the full screen height gives an angle of 100, which
 					// Bullet then clamps to 70.
-					float alpha = Mathf.Abs((temp.y / Screen.height));
-					float velocity = Mathf.Abs((temp.x / (Screen.width * 2)));
+					float alpha = Mathf.Abs((totalDelta.y / Screen.height));
+					float velocity = Mathf.Abs((totalDelta.x / (Screen.width * 2)));
 
-					dis = Mathf.Abs(temp.x);
+					dis = Mathf.Abs(totalDelta.x);
 
 					SingletonMono<PlayerController>.instance.bullet.Alpha = alpha * 100;
 

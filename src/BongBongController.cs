@@ -76,13 +76,13 @@ public class BongBongController : MonoBehaviour
 		// Integer Range excludes the max, so x is -1 or 0.
 		float x = Random.Range(-1, 1);
 		
-		float y = Random.Range(10, 20);
+		float riseTime = Random.Range(10, 20);
 		
 		iTween.MoveTo(gameObject, 
 		              iTween.Hash("position", 
 		            new Vector3(gameObject.transform.localPosition.x + x, 3.5f,0),
 		            "delay", time_,
-		            "time", y, 
+		            "time", riseTime, 
 		            "oncomplete", "OnComplete",
 		            "easetype", iTween.EaseType.easeInCubic));
 	}

@@ -36,7 +36,7 @@ public class BulletController : SingletonMono<BulletController>
 		float cos = Mathf.Cos(angle * Mathf.PI / 180);
 		float sin = Mathf.Sin(angle * Mathf.PI / 180);
 
-		int num = 0;
+		int numberPoint = 0;
 
 		for (int i = 0; i < points.Length; i++)
 		{
@@ -46,21 +46,21 @@ public class BulletController : SingletonMono<BulletController>
 		// Full path shows every dot, which is the purchasable helper.
 		if (SingletonMono<MainUI>.instance.isFullPath)
 		{
-			num = points.Length;
+			numberPoint = points.Length;
 		}
 		else
 		if (velocity > 15)
 		{
 			// Stronger shots show fewer dots. For example, velocity 20 shows 12 - 4 = 8 dots. The
 			// points array needs at least 12 entries.
-			num = 12 - (int)velocity / 5;
+			numberPoint = 12 - (int)velocity / 5;
 		}
 		else
 		{
-			num = 12;
+			numberPoint = 12;
 		}
 
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < numberPoint; i++)
 		{
 			points[i].SetActive(true);
 			
