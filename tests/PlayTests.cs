@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test for each job in JOBS.md, in its order.
+/// One short test for each part of play.
 /// </summary>
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void GameManagerLoadsTheTables ()
