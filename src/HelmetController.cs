@@ -17,7 +17,7 @@ public class HelmetController : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (other.tag != "Bullet" || other.gameObject.GetComponent<Bullet>().isBump)
+		if (other.tag == "Bullet" && other.gameObject.GetComponent<Bullet>().isBump)
 		{
 			return;
 		}
