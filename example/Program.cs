@@ -130,7 +130,7 @@ public static class Game
 		Fruit ("Fruit_Bi", 0.4f);
 		Fruit ("Fruit_Ca", 0.25f);
 		Fruit ("Fruit_Tomato", 0.18f);
-		Resources.Register ("Objects/BagGold", () => {
+		Resources.Register (GameConfig.OBJECT_PATH + "BagGold", () => {
 			GameObject bag = new GameObject ("BagGold");
 			BagGoldController gold = bag.AddComponent<BagGoldController> ();
 			gold.anim = bag.AddComponent<Animator> ();
@@ -138,7 +138,7 @@ public static class Game
 			Circle (bag, 0.32f);
 			return bag;
 		});
-		Resources.Register ("Objects/BG_1", () => {
+		Resources.Register (GameConfig.OBJECT_PATH + "BG_1", () => {
 			GameObject bg = new GameObject ("BG_1");
 			bg.AddComponent<BackGround1> ().backgroundMusic = Music (bg);
 			GameObject day = Make ("Day", bg.transform, 0, 6);
@@ -146,7 +146,7 @@ public static class Game
 			Circle (day, 0.8f);
 			return bg;
 		});
-		Resources.Register ("Objects/BG_2", () => {
+		Resources.Register (GameConfig.OBJECT_PATH + "BG_2", () => {
 			GameObject bg = new GameObject ("BG_2");
 			BackGround2 bg2 = bg.AddComponent<BackGround2> ();
 			bg2.backgroundMusic = Music (bg);
@@ -159,12 +159,12 @@ public static class Game
 			bg2.bongbong = bubble.transform;
 			return bg;
 		});
-		Resources.Register ("Objects/BG_3", () => {
+		Resources.Register (GameConfig.OBJECT_PATH + "BG_3", () => {
 			GameObject bg = new GameObject ("BG_3");
 			bg.AddComponent<BackGround3> ().backgroundMusic = Music (bg);
 			return bg;
 		});
-		Resources.Register ("Objects/BG_4", () => {
+		Resources.Register (GameConfig.OBJECT_PATH + "BG_4", () => {
 			GameObject bg = new GameObject ("BG_4");
 			bg.AddComponent<BackGround4> ().backgroundMusic = Music (bg);
 			return bg;
