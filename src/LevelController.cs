@@ -92,8 +92,8 @@ public class LevelController : SingletonMono<LevelController>
 			currentIndexStage++;
 			if (currentIndexStage >= lsStage.Count) {
 				// Unlocks the next level only while the player is on the newest map and on the
-				// newest level; replaying an older level leaves progress alone. Winning the newest level
-				// 11 wraps the counter to 0 and the map index goes up.
+				// newest level; replaying an older level leaves progress alone. Winning the newest
+				// level 11 wraps the counter to 0 and the map index goes up.
 				if (SingletonMono<GameManager>.instance.currentMapIndex >= SingletonMono<GameManager>.instance.MapIndex) {
 					if (SingletonMono<GameManager>.instance.LevelIndex >= 11 && SingletonMono<GameManager>.instance.LevelIndex == SingletonMono<GameManager>.instance.currentLevelIndex) {
 						SingletonMono<GameManager>.instance.LevelIndex = 0;
